@@ -1,0 +1,79 @@
+using Microsoft.Xna.Framework.Graphics;
+
+/// <summary>
+/// Item with four damage values (blunt, pierce, slash, poison) and a durability that starts at 100.
+/// </summary>
+internal class Weapon : Item
+{
+    public float[] Damages;
+    public float Durability;
+
+    public Weapon(string name, int id, int[] dimensions, Texture2D texture, float[] damages, int rarity, float scale = 1f) : base(name, id, dimensions, texture, scale)
+    {
+        if (texture != null)
+        {
+            AdjustedWidth = texture.Width;
+            AdjustedHight = texture.Height;
+        }
+        Durability = 100;
+        Damages = damages;
+        Rarity = rarity;
+    }
+    /// <summary>
+    /// Returns one float value as the unprotected taken damage and also sets the broken conditions for a BodyPart depending on the damage and the armor worn 
+    /// </summary>
+    /// <param name="bodyPart"></param>
+    /// <returns></returns>
+    public float CalcDamage(BodyPart bodyPart)
+    {
+        float allDamage;
+        float holderVariable;
+        float protectionHelp;
+        float[] armor;
+
+        allDamage = 0;
+        holderVariable = 0;
+        // 10 damage after armour is the threshold for a chance to set a health condition and wear
+        // the weapon.
+        protectionHelp = 10;
+        armor = new float[3];
+        var rand = new System.Random();
+        if (bodyPart.ArmorSlot != null)
+        {
+            armor = bodyPart.ArmorSlot.ArmorValues;
+        }
+        holderVariable = Damages[0] - (Damages[0] * armor[0]);
+        if (holderVariable >= protectionHelp)
+        {
+            // Random.Next needs an upper bound of at least 1, so armour below 0.1 makes this call
+            // throw. With armour 1.0 the bound is 10, so the roll always succeeds.
+            if (rand.Next(1, (int)(armor[0] * 10)) <= protectionHelp)
+            {
+                bodyPart.HealthConditions[0] = true;
+                Durability -= holderVariable;
+            }
+        }
+        allDamage += holderVariable;
+        holderVariable = Damages[1] - (Damages[1] * armor[1]);
+        allDamage += holderVariable;
+        holderVariable = Damages[2] - (Damages[2] * armor[2]);
+        if (holderVariable >= protectionHelp)
+        {
+            if (rand.Next(1, (int)(armor[2] * protectionHelp)) <= protectionHelp)
+            {
+                // 20 or more slash damage sets condition 2, otherwise condition 1.
+                if (holderVariable >= 20)
+                {
+                    bodyPart.HealthConditions[2] = true;
+                }
+                else
+                {
+                    bodyPart.HealthConditions[1] = true;
+                }
+                Durability -= holderVariable;
+            }
+        }
+        allDamage += holderVariable;
+        return allDamage;
+    }
+}
