@@ -68,6 +68,7 @@ class BodyPart : BaseGameComponent
         Health[1] = TotalHealth;
         Health[0] = TotalHealth;
         ArmorSlot = null;
+        HealthConditions = new bool[Enum.GetValues(typeof(HealthCondition)).Length];
         Scale = scale;
     }
 

@@ -25,6 +25,15 @@ public class Inventory : BaseGameComponent
         Dimensions = dimensions;
         Name = name;
         Content = new List<Item>();
+        Layout = new int[dimensions[1], dimensions[0]];
+        ContentLocation = new int[dimensions[1], dimensions[0]];
+        for (int y = 0; y < dimensions[1]; y++)
+        {
+            for (int x = 0; x < dimensions[0]; x++)
+            {
+                Layout[y, x] = (int)LayoutFlags.emptyTile;
+            }
+        }
     }
 
     /// <summary>

@@ -45,9 +45,9 @@ internal class Weapon : Item
         holderVariable = Damages[0] - (Damages[0] * armor[0]);
         if (holderVariable >= protectionHelp)
         {
-            // Random.Next needs an upper bound of at least 1, so armour below 0.1 makes this call
-            // throw. With armour 1.0 the bound is 10, so the roll always succeeds.
-            if (rand.Next(1, (int)(armor[0] * 10)) <= protectionHelp)
+            // The upper bound is kept at 1 or more, so armour below 0.1 rolls 1. With armour 1.0 the
+            // bound is 10, so the roll always succeeds.
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[0] * 10))) <= protectionHelp)
             {
                 bodyPart.HealthConditions[0] = true;
                 Durability -= holderVariable;
@@ -59,7 +59,7 @@ internal class Weapon : Item
         holderVariable = Damages[2] - (Damages[2] * armor[2]);
         if (holderVariable >= protectionHelp)
         {
-            if (rand.Next(1, (int)(armor[2] * protectionHelp)) <= protectionHelp)
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[2] * protectionHelp))) <= protectionHelp)
             {
                 // 20 or more slash damage sets condition 2, otherwise condition 1.
                 if (holderVariable >= 20)
