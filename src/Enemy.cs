@@ -11,6 +11,7 @@ class Enemy
     public Weapon EnemyWeapon;
     public Armor[] EnemyArmor;
     public bool IsDead;
+    private bool IsSearched;
     public int Order;
     public string Name;
     /// <summary>
@@ -87,11 +88,12 @@ class Enemy
 
     public Item[] Search()
     {
-        // to avoid a dead one where the items are a non dead one
-        if (!IsDead)
+        // to avoid a dead one where the items are a non dead one, and to hand the loot out only once
+        if (!IsDead || IsSearched)
         {
             return new Item[] { };
         }
+        IsSearched = true;
        
         int indexer = 0;
         // One extra slot is kept for the weapon, so with a fist or null armor the trailing entries

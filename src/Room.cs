@@ -275,6 +275,18 @@ class Room
                                 }
                                 break;
                             }
+                        case "SHOW STATUS":
+                            {
+                                foreach (var item in EnemyPool)
+                                {
+                                    Content += "\n" + item.Value.Name + ":";
+                                    foreach (BodyPart part in item.Value.Body)
+                                    {
+                                        Content += "\n    " + (BodyPart.BodyPartsIndexer)part.BodyPartIdentifier + " " + part.Health[0] + "/" + part.Health[1];
+                                    }
+                                }
+                                break;
+                            }
                         case "HELP":
                             {
                                 StringBuilder Helper;
