@@ -21,6 +21,14 @@ class Game1 : Game
     public Character[] Characters;
     private KeyboardState LastKeys;
     private MouseState LastMouse;
+    // the item on the mouse, and the inventory tile or item slot it goes back to
+    private Item Held;
+    private Inventory HeldFrom;
+    private int[] HeldTile;
+    private ItemSlot HeldSlot;
+    private bool HeldRotated;
+    // the armour slot whose protection Stats shows for each body part, by BodyPartIdentifier
+    private readonly int[] ArmorSlotOfPart = { 0, 2, 5, 4, 4, 4 };
 
     public Game1()
     {
@@ -112,9 +120,90 @@ class Game1 : Game
                     character.UpdateStats();
                 }
             }
+            MoveItems(mouse);
         }
         LastKeys = keys;
         LastMouse = mouse;
+    }
+
+    /// <summary>
+    /// Left button down over an item of an inventory or a used item slot takes it onto the mouse, a
+    /// right click turns it, and on release it goes to the free tile or the fitting slot under the
+    /// mouse, or else back where it came from.
+    /// </summary>
+    private void MoveItems(MouseState mouse)
+    {
+        Inventory[] inventories = Characters.Select(character => character.CurrentInventory).Prepend(Room.RoomInventory).ToArray();
+        ItemSlot[] slots = Characters.SelectMany(character => character.ItemSlots).ToArray();
+        Vector2 halfTile = new Vector2(100 * InventoryScale);
+        if (Held == null && mouse.LeftButton == ButtonState.Pressed && LastMouse.LeftButton == ButtonState.Released)
+        {
+            HeldFrom = inventories.FirstOrDefault(inventory => inventory.Content.Exists(item => item.HitBox.Contains(mouse.Position)));
+            HeldSlot = HeldFrom == null ? slots.FirstOrDefault(slot => slot.IsUsed && slot.HitBox.Contains(mouse.Position)) : null;
+            if (HeldFrom != null)
+            {
+                Held = HeldFrom.ExtractItem(HeldFrom.Content.Find(item => item.HitBox.Contains(mouse.Position)).ID);
+                HeldFrom.GetTileAt(Held.HitBox.Location.ToVector2() + halfTile, out HeldTile);
+            }
+            else if (HeldSlot != null)
+            {
+                Held = HeldSlot.ExtractItem();
+                EquipArmor();
+            }
+            HeldRotated = Held != null && Held.IsRotated;
+        }
+        if (Held == null)
+        {
+            return;
+        }
+        if (mouse.RightButton == ButtonState.Pressed && LastMouse.RightButton == ButtonState.Released)
+        {
+            Held.Rotate90Degrees();
+        }
+        // the mouse holds the item by its upper left tile
+        Held.Position += mouse.Position.ToVector2() - Held.HitBox.Location.ToVector2() - halfTile;
+        if (mouse.LeftButton == ButtonState.Released)
+        {
+            int[] tile = null;
+            Inventory inventoryUnder = inventories.FirstOrDefault(inventory => inventory.GetTileAt(mouse.Position.ToVector2(), out tile));
+            ItemSlot slotUnder = slots.FirstOrDefault(slot => slot.HitBox.Contains(mouse.Position));
+            if (!(inventoryUnder != null && inventoryUnder.AddItem(Held, tile[0], tile[1])) && !(slotUnder != null && slotUnder.AddItem(Held)))
+            {
+                if (Held.IsRotated != HeldRotated)
+                {
+                    Held.Rotate90Degrees();
+                }
+                if (HeldSlot != null)
+                {
+                    HeldSlot.AddItem(Held);
+                }
+                else
+                {
+                    HeldFrom.AddItem(Held, HeldTile[0], HeldTile[1]);
+                }
+            }
+            Held = null;
+            EquipArmor();
+        }
+    }
+
+    /// <summary>
+    /// Gives each body part the armour of its slot, so that Weapon.CalcDamage finds it, and rebuilds
+    /// the stats text.
+    /// </summary>
+    private void EquipArmor()
+    {
+        foreach (Character character in Characters)
+        {
+            foreach (BodyPart part in character.Body)
+            {
+                ItemSlot slot = character.ItemSlots[ArmorSlotOfPart[part.BodyPartIdentifier]];
+                // the legs are covered only by upper body armour whose ArmoredArea[0] is 4
+                bool covered = slot.IsUsed && (part.BodyPartIdentifier < (int)BodyPart.BodyPartsIndexer.LeftLeg || ((Armor)slot.UsedItem).ArmoredArea[0] == 4);
+                part.ArmorSlot = covered ? (Armor)slot.UsedItem : null;
+            }
+            character.UpdateStats();
+        }
     }
 
     protected override void Draw(GameTime gameTime)
@@ -131,6 +220,12 @@ class Game1 : Game
             foreach (Character character in Characters)
             {
                 character.DrawCharacter(_spriteBatch, Font);
+            }
+            if (Held != null)
+            {
+                _spriteBatch.Begin();
+                _spriteBatch.Draw(Held.Texture, Held.Position, null, Color.White, Held.Rotation, new Vector2(Held.Texture.Width, Held.Texture.Height), Held.Scale, SpriteEffects.None, 0);
+                _spriteBatch.End();
             }
         }
         base.Draw(gameTime);

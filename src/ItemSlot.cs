@@ -14,6 +14,8 @@ using Microsoft.Xna.Framework.Graphics;
         public Item UsedItem;
         public bool IsUsed;
         private float OriginalItemScale;
+        // what the slot held before an item was added: a weapon slot's fist, or nothing
+        private Item EmptyItem;
         private int SlotName;
         public Rectangle HitBox
         {
@@ -34,7 +36,7 @@ using Microsoft.Xna.Framework.Graphics;
             // OriginalItemScale is restored on the item, and calling this on an empty slot has no
             // item to return.
             var storage = this.UsedItem;
-            this.UsedItem = null;
+            this.UsedItem = this.EmptyItem;
             this.IsUsed = false;
             storage.Scale = this.OriginalItemScale;
             return storage;
@@ -87,6 +89,7 @@ using Microsoft.Xna.Framework.Graphics;
                 // The item is anchored at the slot's lower right corner, which matches the origin
                 // used when drawing.
                 item.Position = new Vector2(this.Position.X + this.Texture.Width * this.Scale, this.Position.Y + this.Texture.Height * this.Scale);
+                this.EmptyItem = this.UsedItem;
                 this.UsedItem = item;
                 this.IsUsed = true;
                 return true;
