@@ -345,6 +345,8 @@ class Room
                                 return;
                             }
                     }
+                    // ATTACK swapped at its TT is ATTACK again: a command runs once however often it matches
+                    break;
                 }
             }
             index++;
