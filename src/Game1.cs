@@ -133,10 +133,15 @@ class Game1 : Game
     /// </summary>
     private void MoveItems(MouseState mouse)
     {
+        bool pressed = mouse.LeftButton == ButtonState.Pressed && LastMouse.LeftButton == ButtonState.Released;
+        if (Held == null && !pressed)
+        {
+            return;
+        }
         Inventory[] inventories = Characters.Select(character => character.CurrentInventory).Prepend(Room.RoomInventory).ToArray();
         ItemSlot[] slots = Characters.SelectMany(character => character.ItemSlots).ToArray();
         Vector2 halfTile = new Vector2(100 * InventoryScale);
-        if (Held == null && mouse.LeftButton == ButtonState.Pressed && LastMouse.LeftButton == ButtonState.Released)
+        if (Held == null)
         {
             HeldFrom = inventories.FirstOrDefault(inventory => inventory.Content.Exists(item => item.HitBox.Contains(mouse.Position)));
             HeldSlot = HeldFrom == null ? slots.FirstOrDefault(slot => slot.IsUsed && slot.HitBox.Contains(mouse.Position)) : null;
