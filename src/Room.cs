@@ -252,17 +252,16 @@ class Room
                             {
                                 bool HasAttackB_4;
 
-                                HasAttackB_4 = false;
-                                // Only the leading dead enemies are looked at: the loop stops at
-                                // the first living one, so the message appears only when every
-                                // enemy is dead.
+                                HasAttackB_4 = true;
+                                // The loop stops at the first living enemy, so the message
+                                // appears only when every enemy is dead.
                                 foreach (var item in EnemyPool)
                                 {
                                     if (item.Value.CheckIfDead())
                                     {
-                                        HasAttackB_4 = true;
                                         continue;
                                     }
+                                    HasAttackB_4 = false;
                                     break;
                                 }
                                 if (HasAttackB_4)

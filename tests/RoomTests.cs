@@ -95,6 +95,19 @@ public class RoomTests
     }
 
     [Fact]
+    public void AttackFightsOnTheCaveRatWhenOnlyTheGoblinIsDead()
+    {
+        using var game = Play.InRoom();
+        foreach (BodyPart part in game.Room.EnemyPool[0].Body)
+        {
+            part.Health[0] = -1;
+        }
+
+        game.Room.EnterCommand("ATTACK", game.Characters);
+        Assert.EndsWith("\nDela hit Cave Rat for 2 + 2~s", game.Room.Content);
+    }
+
+    [Fact]
     public void VictoryComesOnThePartysTurnOnceBothEnemiesAreDead()
     {
         using var game = Play.InRoom();
