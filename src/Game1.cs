@@ -33,7 +33,7 @@ class Game1 : Game
     public Game1()
     {
         _graphics = new GraphicsDeviceManager(this);
-        _graphics.PreferredBackBufferWidth = 1700;
+        _graphics.PreferredBackBufferWidth = 1750;
         _graphics.PreferredBackBufferHeight = 800;
         Content.RootDirectory = "Content";
         IsMouseVisible = true;
@@ -70,7 +70,7 @@ class Game1 : Game
         for (byte i = 0; i < names.Length; i++)
         {
             Characters[i] = new Character(names[i], i + 1, new Inventory(names[i], i + 1, new int[] { 8, 3 }, tile, InventoryScale),
-                new Vector2(650 + i % 2 * 525, i / 2 * 400), partTextures, slotTextures, Content.Load<Texture2D>("CharacterField"), i);
+                new Vector2(650 + i % 2 * 550, i / 2 * 400), partTextures, slotTextures, Content.Load<Texture2D>("CharacterField"), i);
         }
     }
 

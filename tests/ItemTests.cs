@@ -1,5 +1,6 @@
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 public class ItemTests
@@ -109,5 +110,27 @@ public class ItemTests
         Assert.Equal("Fist", aldo.ItemSlots[3].UsedItem.Name);
         game.Room.EnterCommand("ATTACK", game.Characters);
         Assert.Matches(@"\nAldo hit (Goblin|Cave Rat) for 2 \+ 2\n", game.Room.Content);
+    }
+
+    [Fact]
+    public void EachCharactersStatsTextWithSwordAndVestStaysInTheWindowAndClearOfTheNextCharacter()
+    {
+        using var game = Play.InRoom();
+        var font = Play.Private<SpriteFont>(game, "Font");
+        Item sword = game.Room.ItemPool[0];
+        Item vest = game.Room.ItemPool[1];
+        foreach (Character character in game.Characters)
+        {
+            Play.Drag(game, sword.HitBox.Center, character.ItemSlots[1].HitBox.Center);
+            Play.Drag(game, vest.HitBox.Center, character.ItemSlots[4].HitBox.Center);
+            Assert.Matches("Slash: +12", character.StatsString);
+            Assert.Matches("Slash: +0.4", character.StatsString);
+
+            // Character.DrawCharacter draws the stats text at Position + (390, 7), scale 0.6
+            float right = character.Position.X + 390 + font.MeasureString(character.StatsString).X * 0.6f;
+            Assert.InRange(right, 0, game.GraphicsDevice.PresentationParameters.BackBufferWidth);
+            Assert.All(game.Characters.Where(other => other.Position.Y == character.Position.Y && other.Position.X > character.Position.X),
+                other => Assert.InRange(right, 0, other.Position.X));
+        }
     }
 }
