@@ -408,7 +408,7 @@ class Room
                 {
                     CharacterIndex = 0;
                     // Finds the character with Order 0; if that one is dead the character after it
-                    // in the array is hit instead.
+                    // in the array, or the first after the last, is hit instead.
                     foreach (Character thing in characters)
                     {
                         if (thing.Order == 0)
@@ -417,7 +417,7 @@ class Room
                             {
                                 break;
                             }
-                            CharacterIndex++;
+                            CharacterIndex = (CharacterIndex + 1) % characters.Length;
                             break;
                         }
                         CharacterIndex++;

@@ -162,6 +162,20 @@ public class RoomTests
     }
 
     [Fact]
+    public void WhenTheOrderZeroIsDeadAndLastTheEnemiesHitTheFirstCharacter()
+    {
+        using var game = Play.InRoom();
+        Play.Type(game, "SWITCH ORDER\r1230\r");
+        foreach (BodyPart part in game.Characters[3].Body)
+        {
+            part.Health[0] = 0;
+        }
+        game.Room.EnterCommand("A", game.Characters);
+        game.Room.EnterCommand("A", game.Characters);
+        Assert.EndsWith("\nGoblin hit Aldo for 6\nCave Rat hit Aldo for 2~s", game.Room.Content);
+    }
+
+    [Fact]
     public void WalkAndShowStatusAnswer()
     {
         using var game = Play.InRoom();
