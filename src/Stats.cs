@@ -203,12 +203,12 @@ struct Stats
                 .Append("Slash:")
                 .Append(spacerString.Substring(damagepadder, spacerString.Length - armorDamageSpacer - damagepadder))
                 .Append(ArmorStats[i][2]);
-            if (DamageStats[i][i] == 2 && DamageStats[i][1] == 0 && DamageStats[i][2] == 0)
+            if (DamageStats[i][0] == 3 && DamageStats[i][1] == 0 && DamageStats[i][2] == 0)
             {
                 Builder.AppendLine()
                     .Append(spacerString.Substring(0, armorDamageSpacer))
                     .Append("Damage:")
-                    .Append(spacerString.Substring(9, spacerString.Length - armorDamageSpacer))
+                    .Append(spacerString.Substring(9, spacerString.Length - armorDamageSpacer - (damagepadder - 3)))
                     .Append("None");
             }
             else

@@ -125,6 +125,7 @@ public class ItemTests
             Play.Drag(game, vest.HitBox.Center, character.ItemSlots[4].HitBox.Center);
             Assert.Matches("Slash: +12", character.StatsString);
             Assert.Matches("Slash: +0.4", character.StatsString);
+            Assert.Matches("Damage: +None", character.StatsString);
 
             // Character.DrawCharacter draws the stats text at Position + (390, 7), scale 0.6
             float right = character.Position.X + 390 + font.MeasureString(character.StatsString).X * 0.6f;
