@@ -82,8 +82,9 @@ public class Inventory : BaseGameComponent
                         freeTileCount = 0;
                     }
 
-                    // pushes the item into the x position once no blockade on y axis is encountered
-                    if (freeTileCount == height)
+                    // pushes the item into the x position once no blockade on y axis is encountered;
+                    // an item one tile wide needs no next x line
+                    if (freeTileCount == height && width > 1)
                     {
                         if(y == (height - 1))
                         {
@@ -133,8 +134,9 @@ public class Inventory : BaseGameComponent
                         freeTileCount = 0;
                     }
 
-                    // pushes the item into the x position once a blockade on x axis is encountered
-                    if (freeTileCount == width)
+                    // pushes the item into the x position once a blockade on x axis is encountered;
+                    // an item one tile high needs no next y line
+                    if (freeTileCount == width && height > 1)
                     {
                         break;
 

@@ -62,6 +62,22 @@ public class ItemTests
     }
 
     [Fact]
+    public void AnItemOneTileWideFitsUprightAndTurned()
+    {
+        using var game = Play.InRoom();
+        Inventory backpack = game.Characters[0].CurrentInventory;
+        var stick = new Item("Stick", 15, new[] { 1, 2 }, null, 0.2f);
+        Assert.True(backpack.AddItem(stick));
+        Assert.Equal(2, backpack.Layout[1, 0]);
+
+        backpack.ExtractItem(stick.ID);
+        stick.Rotate90Degrees();
+        Assert.True(backpack.AddItem(stick));
+        Assert.Equal(2, backpack.Layout[0, 1]);
+        Assert.Equal(2, backpack.Layout.Cast<int>().Count(tile => tile == 2));
+    }
+
+    [Fact]
     public void ARightClickTurnsTheHeldItem()
     {
         using var game = Play.InRoom();
