@@ -135,9 +135,11 @@ public class Inventory : BaseGameComponent
                     }
 
                     // pushes the item into the x position once a blockade on x axis is encountered;
-                    // an item one tile high needs no next y line
+                    // the next y line starts where the free tiles began, and an item one tile high
+                    // needs none
                     if (freeTileCount == width && height > 1)
                     {
+                        startX = x - (width - 1);
                         break;
 
                     }

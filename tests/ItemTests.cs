@@ -78,6 +78,20 @@ public class ItemTests
     }
 
     [Fact]
+    public void ATurnedItemDroppedBesideAnotherLandsOnFreeTilesOnly()
+    {
+        using var game = Play.InRoom();
+        Inventory backpack = game.Characters[0].CurrentInventory;
+        Item sword = game.Room.ItemPool[0];
+        Item vest = game.Room.ItemPool[1];
+        Play.Drag(game, vest.HitBox.Center, Play.Tile(backpack, 3, 0));
+        Play.Drag(game, sword.HitBox.Center, Play.Tile(backpack, 2, 0), turn: true);
+
+        Assert.Equal(new Rectangle(Play.Tile(backpack, 5, 0) - new Point(20), new Point(120, 80)), sword.HitBox);
+        Assert.Equal(10, backpack.Layout.Cast<int>().Count(tile => tile == 2));
+    }
+
+    [Fact]
     public void ARightClickTurnsTheHeldItem()
     {
         using var game = Play.InRoom();
