@@ -33,8 +33,11 @@ using Microsoft.Xna.Framework.Graphics;
 
         public Item ExtractItem()
         {
-            // OriginalItemScale is restored on the item, and calling this on an empty slot has no
-            // item to return.
+            // OriginalItemScale is restored on the item, and an empty slot has no item to return.
+            if (!this.IsUsed)
+            {
+                return null;
+            }
             var storage = this.UsedItem;
             this.UsedItem = this.EmptyItem;
             this.IsUsed = false;

@@ -124,6 +124,7 @@ public class ItemTests
         Assert.Equal(vestAt, vest.HitBox);
         Assert.False(sword.IsRotated);
         Assert.All(aldo.ItemSlots, slot => Assert.False(slot.IsUsed));
+        Assert.Null(aldo.ItemSlots[4].ExtractItem());
     }
 
     [Fact]
