@@ -250,7 +250,7 @@ public class Inventory : BaseGameComponent
                 }
                 tilePos.Y += this.Texture.Height * this.Scale;
             }
-            tilePos.X += this.Texture.Width * this.Scale;
+            tilePos.X += this.Texture.Height * this.Scale;
             tilePos.Y = this.StartPosition.Y;
         }
         return false;

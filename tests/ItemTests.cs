@@ -92,6 +92,15 @@ public class ItemTests
     }
 
     [Fact]
+    public void ATileIsFoundWhereItIsDrawnWhenTheTileTextureIsNotSquare()
+    {
+        using var game = Play.NewGame();
+        var inventory = new Inventory("Wide", 9, new[] { 3, 1 }, new Texture2D(game.GraphicsDevice, 200, 100), 0.2f);
+        Assert.True(inventory.GetTileAt(new Vector2(50, 10), out int[] tile));
+        Assert.Equal(new[] { 2, 0 }, tile);
+    }
+
+    [Fact]
     public void ARightClickTurnsTheHeldItem()
     {
         using var game = Play.InRoom();
