@@ -321,7 +321,7 @@ class Room
                                         break;
                                     }
                                 }
-                                if (IsWaiting)
+                                if (EnemyPool.Values.All(enemy => enemy.IsDead))
                                 {
                                     Content += "\nYou already reached the end i am sry, there will be more.";
                                 }

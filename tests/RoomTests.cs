@@ -184,7 +184,7 @@ public class RoomTests
         {
             game.Room.EnterCommand(command, game.Characters);
         }
-        Assert.EndsWith("\nYou can not walk past an enemy\nYou already reached the end i am sry, there will be more.~s" +
+        Assert.EndsWith("\nYou can not walk past an enemy~s" +
                         "\nThis cave has only one exit.~s\nThis cave has only one exit.~s" +
                         "\nGoblin:\n    LeftArm 3/3\n    RightArm 3/3\n    Head 1/2\n    UpperBody 3/3\n    LeftLeg 3/3\n    RightLeg 3/3" +
                         "\nCave Rat:\n    LeftArm 2/2\n    RightArm 2/2\n    Head 1/1\n    UpperBody 2/2\n    LeftLeg 2/2\n    RightLeg 2/2~s", game.Room.Content);
