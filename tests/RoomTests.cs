@@ -191,7 +191,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void AHeavyHitOnAnUnarmouredPartBleedsAndSpillsOverOnceThePartIsGone()
+    public void AHeavyHitOnAnUnarmouredPartBleedsOrBreaksAndSpillsOverOnceThePartIsGone()
     {
         using var game = Play.InRoom();
         var sword = (Weapon)game.Room.ItemPool[0];
@@ -203,5 +203,9 @@ public class RoomTests
 
         body[0].TakeHitFrom(sword, body, out damage);
         Assert.Equal(new float[] { -20, -1, -2, -1, -1, -1 }, body.Select(part => part.Health[0]));
+
+        BodyPart ratArm = game.Room.EnemyPool[1].Body[0];
+        ratArm.TakeHitFrom(new Weapon("Hammer", 15, new[] { 2, 2 }, null, new float[] { 10, 0, 0, 0 }, 0), game.Room.EnemyPool[1].Body, out damage);
+        Assert.True(ratArm.HealthConditions[0]);
     }
 }
