@@ -8,8 +8,8 @@ using Microsoft.Xna.Framework.Input;
 /// </summary>
 class Menu
 {
-    private readonly int VertikalOffset = 50;
-    private readonly int HorizontalOffset = 250;
+    private readonly int HorizontalOffset = 50;
+    private readonly int VertikalOffset = 250;
     private readonly float Scale = 0.4f;
 
     private Texture2D Logo;
@@ -72,11 +72,10 @@ class Menu
         {
             MeasuredString = Font.MeasureString(option);
             // The hit box must use the same origin as DrawMenu: x = scaled logo width plus
-            // VertikalOffset (50, matching the literal 50 used when drawing), y = HorizontalOffset
-            // plus one line per option. Changing either side alone makes hover and drawing
-            // disagree.
+            // HorizontalOffset, y = VertikalOffset plus one line per option. Changing either side
+            // alone makes hover and drawing disagree.
             CurrentRect = new Rectangle(
-                new Vector2(Logo.Width * Scale + VertikalOffset, HorizontalOffset + Font.LineSpacing * Optioncounter + 1).ToPoint(),
+                new Vector2(Logo.Width * Scale + HorizontalOffset, VertikalOffset + Font.LineSpacing * Optioncounter + 1).ToPoint(),
                 MeasuredString.ToPoint());
             if (CurrentRect.Contains(mState.Position))
             {
@@ -148,24 +147,23 @@ class Menu
         _spriteBatch.Draw(Logo, new Vector2(0, 150), null, Color.White, 0, new Vector2(0, 0), Scale, SpriteEffects.None, 0);
         if (!IsInCedits)
         {
-            // The loop bound 3 must stay equal to the length of Options and OptionsChoosen, which
-            // are indexed in parallel.
-            for (int i = 0; i < 3; i++)
+            // Options and OptionsChoosen are indexed in parallel, so both keep the same length.
+            for (int i = 0; i < Options.Length; i++)
             {
                 if (i == Optionchoosen)
                 {
-                    _spriteBatch.DrawString(Font, OptionsChoosen[i], new Vector2(Logo.Width * Scale + 50, HorizontalOffset + Font.LineSpacing * i + 1), OptionsColor[0], 0, Vector2.Zero, 1, SpriteEffects.None, 0);
+                    _spriteBatch.DrawString(Font, OptionsChoosen[i], new Vector2(Logo.Width * Scale + HorizontalOffset, VertikalOffset + Font.LineSpacing * i + 1), OptionsColor[0], 0, Vector2.Zero, 1, SpriteEffects.None, 0);
                 }
                 else
                 {
-                    _spriteBatch.DrawString(Font, Options[i], new Vector2(Logo.Width * Scale + 50, HorizontalOffset + Font.LineSpacing * i + 1), OptionsColor[1], 0, Vector2.Zero, 1, SpriteEffects.None, 0);
+                    _spriteBatch.DrawString(Font, Options[i], new Vector2(Logo.Width * Scale + HorizontalOffset, VertikalOffset + Font.LineSpacing * i + 1), OptionsColor[1], 0, Vector2.Zero, 1, SpriteEffects.None, 0);
                 }
             }
         }
         else
         {
             // Credits are drawn at Scale (0.4) so the multi-line block fits beside the logo.
-            _spriteBatch.DrawString(Font, Credits, new Vector2(Logo.Width * Scale + VertikalOffset, HorizontalOffset), OptionsColor[0], 0, Vector2.Zero, Scale, SpriteEffects.None, 0);
+            _spriteBatch.DrawString(Font, Credits, new Vector2(Logo.Width * Scale + HorizontalOffset, VertikalOffset), OptionsColor[0], 0, Vector2.Zero, Scale, SpriteEffects.None, 0);
         }
         _spriteBatch.End();
     }
