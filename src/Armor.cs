@@ -5,8 +5,6 @@ class Armor: Item
     public float[] ArmorValues;
     public int[] ArmoredArea;
     public float Durability;
-    public string Name;
-    public int[] Dimensions;
 
     /// <summary>
     /// Only Rarity is set here; the caller sets ArmorValues (blunt, pierce, slash) and ArmoredArea,
