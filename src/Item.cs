@@ -69,8 +69,8 @@ using Microsoft.Xna.Framework.Graphics;
             var rec = this.Dimensions[0];
             this.Divisro = ((Divisro != 0) ? 0 : 1); 
 
-            IsRotated = (!IsRotated) ? true : false;
-            this.Rotation = (this.Rotation != MathHelper.ToRadians(90)) ? MathHelper.ToRadians(90) : 0; ;
+            IsRotated = !IsRotated;
+            this.Rotation = (this.Rotation != MathHelper.ToRadians(90)) ? MathHelper.ToRadians(90) : 0;
             // Dimensions is changed in place, so anything sharing this array sees the swap.
             this.Dimensions[0] = this.Dimensions[1];
             this.Dimensions[1] = rec;
