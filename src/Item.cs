@@ -38,15 +38,15 @@ using Microsoft.Xna.Framework.Graphics;
         public string Name;
         public int Rarity;
         /// <summary>
-        /// Divisro is 1 or 0 and picks whether the hit box reaches left of Position, which is used
+        /// LeftReach is 1 or 0 and picks whether the hit box reaches left of Position, which is used
         /// only when the item is not rotated.
         /// </summary>
-        private float Divisro = 1;
+        private float LeftReach = 1;
         public Rectangle HitBox
         {
             get
             {
-                return new Rectangle(new Point((int)(Position.X - (this.AdjustedWidth * Scale * this.Divisro)), (int)(Position.Y - (this.AdjustedHight * Scale))), new Point((int)(this.AdjustedWidth * Scale), (int)(AdjustedHight * Scale)));
+                return new Rectangle(new Point((int)(Position.X - (this.AdjustedWidth * Scale * this.LeftReach)), (int)(Position.Y - (this.AdjustedHight * Scale))), new Point((int)(this.AdjustedWidth * Scale), (int)(AdjustedHight * Scale)));
             }
         }
         public Item(string name, int id, int[] dimensions, Texture2D texture, float scale = 1) : base(id, texture, scale)
@@ -67,7 +67,7 @@ using Microsoft.Xna.Framework.Graphics;
         public void Rotate90Degrees()
         {
             var rec = this.Dimensions[0];
-            this.Divisro = ((Divisro != 0) ? 0 : 1); 
+            this.LeftReach = ((LeftReach != 0) ? 0 : 1); 
 
             IsRotated = !IsRotated;
             this.Rotation = (this.Rotation != MathHelper.ToRadians(90)) ? MathHelper.ToRadians(90) : 0;
