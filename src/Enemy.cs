@@ -5,7 +5,7 @@ using System.Linq;
 
 class Enemy
 {
-    public Item[] EnemyInevntory;
+    public Item[] EnemyInventory;
     public BodyPart[] Body;
     readonly int ID;
     public Weapon EnemyWeapon;
@@ -46,12 +46,12 @@ class Enemy
         }
 
         int indexer = 0;
-            EnemyInevntory = new Item[items.Length];
+            EnemyInventory = new Item[items.Length];
             foreach (Item item in items)
             {
                 // Each carried item is marked as owned by this enemy.
                 item.OwnerId = ID;
-                EnemyInevntory[indexer] = item;
+                EnemyInventory[indexer] = item;
                 indexer++;
             }
         
@@ -98,9 +98,9 @@ class Enemy
         int indexer = 0;
         // One extra slot is kept for the weapon, so with a fist or null armor the trailing entries
         // stay null.
-        Item[] itemArray = new Item[this.EnemyInevntory.Count() + 1 + EnemyArmor.Length];
+        Item[] itemArray = new Item[this.EnemyInventory.Count() + 1 + EnemyArmor.Length];
 
-        foreach (Item item in this.EnemyInevntory)
+        foreach (Item item in this.EnemyInventory)
         {
             itemArray[indexer] = item;
             indexer++;
