@@ -54,7 +54,7 @@ public class Inventory : BaseGameComponent
     }
 
     /// <summary>
-    /// The search starts at the given tile, and Layout must hold 1 for every free tile.
+    /// The search starts at the given tile, and Layout must hold emptyTile for every free tile.
     /// </summary>
     private bool FitItem(Item item, int startX, int startY)
     {
@@ -73,7 +73,7 @@ public class Inventory : BaseGameComponent
                 for (int y = startY; y < this.Dimensions[1]; y++)
                 {
                     // counter for the free tiles next to each other
-                    if (this.Layout[y, x] == 1) {
+                    if (this.Layout[y, x] == (int)LayoutFlags.emptyTile) {
                         freeTileCount++; 
                     }
                     // counter resets after a blockade was encountered
@@ -124,7 +124,7 @@ public class Inventory : BaseGameComponent
                 for (int x = startX; x < this.Dimensions[0]; x++)
                 {
                     // counter for the free tiles next to each other
-                    if (this.Layout[y, x] == 1)
+                    if (this.Layout[y, x] == (int)LayoutFlags.emptyTile)
                     {
                         freeTileCount++;
                     }
@@ -169,8 +169,6 @@ public class Inventory : BaseGameComponent
         Item item = this.Content.Find(x => x.ID == id);
         var flag = (int)LayoutFlags.emptyTile;
 
-        // set the flag back into the layout
-        flag = 1;
         // get all values for the tiles were those items are and set the flag back to show an empty tile
         for (int x = 0; x < this.Dimensions[0]; x++)
         {
@@ -192,7 +190,7 @@ public class Inventory : BaseGameComponent
 
     public bool AddItem(Item newItem, int x = 0, int y = 0)
     {
-        if (FitItem(newItem, x, y)==true)
+        if (FitItem(newItem, x, y))
         {
             this.Content.Add(newItem);
             // owner gets set differentrly once it really comes into an inventory
@@ -209,7 +207,7 @@ public class Inventory : BaseGameComponent
     {
         foreach(Item item in newItems)
         {
-            if (item != null && FitItem(item, x, y) == true)
+            if (item != null && FitItem(item, x, y))
             {
                 this.Content.Add(item);
                 // owner gets set differentrly once it really comes into an inventory
