@@ -255,35 +255,35 @@ public class Inventory : BaseGameComponent
     }
     public void DrawInventory(SpriteBatch _spriteBatch)
     {
-        byte weidth = 0;
+        byte column = 0;
         _spriteBatch.Begin();
         Vector2 pos = StartPosition;
-        // A foreach over a 2D array visits each row in turn, so the row counter wraps at
+        // A foreach over a 2D array visits each row in turn, so the column counter wraps at
         // Dimensions[0], the width.
         foreach (var tile in this.Layout)
         {
-            if (weidth == Dimensions[0])
+            if (column == Dimensions[0])
             {
-                weidth = 0;
+                column = 0;
                 pos.Y += this.Texture.Height * this.Scale;
                 pos.X = this.StartPosition.X;
             }
             switch (tile)
             {
-                // Flag 0 is a gap that still takes up space but is not drawn.
-                case 0:
+                // A gap still takes up space but is not drawn.
+                case (int)LayoutFlags.noTile:
                     pos.X += this.Texture.Height * this.Scale;
-                    weidth++;
+                    column++;
                     break;
-                case 1:
+                case (int)LayoutFlags.emptyTile:
                     _spriteBatch.Draw(this.Texture, pos, null, Color.White, 0, Vector2.Zero, this.Scale, SpriteEffects.None, 0);
                     pos.X += this.Texture.Height * this.Scale;
-                    weidth++;
+                    column++;
                     break;
-                case 2:
+                case (int)LayoutFlags.usedTile:
                     _spriteBatch.Draw(this.Texture, pos, null, Color.Gray, 0, Vector2.Zero, this.Scale, SpriteEffects.None, 0);
                     pos.X += this.Texture.Height * this.Scale;
-                    weidth++;
+                    column++;
                     break;
             }
         }
