@@ -250,9 +250,9 @@ class Room
                         case "A":
                         case "ATTACK":
                             {
-                                bool HasAttackB_4;
+                                bool AreAllDead;
 
-                                HasAttackB_4 = true;
+                                AreAllDead = true;
                                 // The loop stops at the first living enemy, so the message
                                 // appears only when every enemy is dead.
                                 foreach (var item in EnemyPool)
@@ -261,10 +261,10 @@ class Room
                                     {
                                         continue;
                                     }
-                                    HasAttackB_4 = false;
+                                    AreAllDead = false;
                                     break;
                                 }
-                                if (HasAttackB_4)
+                                if (AreAllDead)
                                 {
                                     Content += "\nThey are all dead already";
                                 }
@@ -387,7 +387,7 @@ class Room
     private void Fight(Character[] characters)
     {
         Random rand;
-        int indexOfDead;
+        int indexOfLiving;
         int BodyPartIndex;
         string DamageOutcome;
         int CharacterIndex;
@@ -452,15 +452,15 @@ class Room
                 WeaponOrderArray[1] = (Weapon)character.ItemSlots[1].UsedItem;
                 // Only enemies with keys 0 and 1 are attacked. The party's turn ends with victory
                 // as soon as neither is alive.
-                if (!GetLivingThing(new Enemy[] { EnemyPool[0], EnemyPool[1] }, rand.Next(0, 2), out indexOfDead))
+                if (!GetLivingThing(new Enemy[] { EnemyPool[0], EnemyPool[1] }, rand.Next(0, 2), out indexOfLiving))
                 {
                     Content += "\nVictory!";
                     return;
                 }
                 BodyPartIndex = rand.Next(0, 6);
-                EnemyPool[indexOfDead].Body[BodyPartIndex].TakeHitFrom(WeaponOrderArray[0], EnemyPool[indexOfDead].Body, out DamageOutcome);
-                Content += "\n" + character.Name + " hit " + EnemyPool[indexOfDead].Name + " for " + DamageOutcome;
-                EnemyPool[indexOfDead].Body[BodyPartIndex].TakeHitFrom(WeaponOrderArray[1], EnemyPool[indexOfDead].Body, out DamageOutcome);
+                EnemyPool[indexOfLiving].Body[BodyPartIndex].TakeHitFrom(WeaponOrderArray[0], EnemyPool[indexOfLiving].Body, out DamageOutcome);
+                Content += "\n" + character.Name + " hit " + EnemyPool[indexOfLiving].Name + " for " + DamageOutcome;
+                EnemyPool[indexOfLiving].Body[BodyPartIndex].TakeHitFrom(WeaponOrderArray[1], EnemyPool[indexOfLiving].Body, out DamageOutcome);
                 Content += " + " + DamageOutcome;
             }
         }
@@ -470,26 +470,26 @@ class Room
     /// Tries startIndexer first; if that enemy is dead, scans from index 0 for any living one.
     /// Returns false with no living enemy.
     /// </summary>
-    private bool GetLivingThing(Enemy[] enemies, int startIndexer, out int indexOfdead)
+    private bool GetLivingThing(Enemy[] enemies, int startIndexer, out int indexOfLiving)
     {
         bool sucsess;
 
         sucsess = false;
-        indexOfdead = startIndexer;
+        indexOfLiving = startIndexer;
         if (enemies[startIndexer].CheckIfDead())
         {
-            indexOfdead = 0;
+            indexOfLiving = 0;
             do
             {
-                if (indexOfdead > enemies.Length - 1)
+                if (indexOfLiving > enemies.Length - 1)
                 {
                     return false;
                 }
-                if (!enemies[indexOfdead].CheckIfDead())
+                if (!enemies[indexOfLiving].CheckIfDead())
                 {
                     return true;
                 }
-                indexOfdead = indexOfdead + 1;
+                indexOfLiving = indexOfLiving + 1;
             }
             while (!sucsess);
         }
