@@ -217,9 +217,9 @@ class Room
         index = 0;
         foreach (string command in InputCommands)
         {
-            foreach (string command2 in InputCommandsAutoCorrectionPool[index])
+            foreach (string spelling in InputCommandsAutoCorrectionPool[index])
             {
-                if (input == command2)
+                if (input == spelling)
                 {
                     switch (command)
                     {
@@ -228,12 +228,12 @@ class Room
                                 bool HasFoundSomething;
 
                                 HasFoundSomething = false;
-                                foreach (var item in EnemyPool)
+                                foreach (var enemy in EnemyPool)
                                 {
-                                    if (item.Value.CheckIfDead())
+                                    if (enemy.Value.CheckIfDead())
                                     {
                                         HasFoundSomething = true;
-                                        RoomInventory.AddMultibleItems(item.Value.Search(), 0, 0);
+                                        RoomInventory.AddMultibleItems(enemy.Value.Search(), 0, 0);
                                     }
                                 }
                                 if (HasFoundSomething)
@@ -255,9 +255,9 @@ class Room
                                 AreAllDead = true;
                                 // The loop stops at the first living enemy, so the message
                                 // appears only when every enemy is dead.
-                                foreach (var item in EnemyPool)
+                                foreach (var enemy in EnemyPool)
                                 {
-                                    if (item.Value.CheckIfDead())
+                                    if (enemy.Value.CheckIfDead())
                                     {
                                         continue;
                                     }
@@ -276,10 +276,10 @@ class Room
                             }
                         case "SHOW STATUS":
                             {
-                                foreach (var item in EnemyPool)
+                                foreach (var enemy in EnemyPool)
                                 {
-                                    Content += "\n" + item.Value.Name + ":";
-                                    foreach (BodyPart part in item.Value.Body)
+                                    Content += "\n" + enemy.Value.Name + ":";
+                                    foreach (BodyPart part in enemy.Value.Body)
                                     {
                                         Content += "\n    " + (BodyPart.BodyPartsIndexer)part.BodyPartIdentifier + " " + part.Health[0] + "/" + part.Health[1];
                                     }
@@ -294,9 +294,9 @@ class Room
                                 Countet = 0;
                                 Helper = new StringBuilder();
                                 Helper.AppendLine().Append("------------------Commands------------------");
-                                foreach (var item in CommandsExplanation)
+                                foreach (var explanation in CommandsExplanation)
                                 {
-                                    Helper.AppendLine().Append(InputCommands[Countet]).Append("                 ".Substring(InputCommands[Countet].Length)).Append(item);
+                                    Helper.AppendLine().Append(InputCommands[Countet]).Append("                 ".Substring(InputCommands[Countet].Length)).Append(explanation);
                                     Countet++;
                                 }
                                 Content += Helper.ToString();
@@ -313,9 +313,9 @@ class Room
                             }
                         case "WALK FORWARD":
                             {
-                                foreach (var item in EnemyPool)
+                                foreach (var enemy in EnemyPool)
                                 {
-                                    if (!item.Value.IsDead)
+                                    if (!enemy.Value.IsDead)
                                     {
                                         Content += "\nYou can not walk past an enemy";
                                         break;
@@ -398,22 +398,22 @@ class Room
         if (FightSwitch)
         {
             Content += "\n------------------";
-            foreach (var item in EnemyPool)
+            foreach (var enemy in EnemyPool)
             {
-                if (item.Value.CheckIfDead())
+                if (enemy.Value.CheckIfDead())
                 {
-                    Content += "\n" + item.Value.Name + " is dead";
+                    Content += "\n" + enemy.Value.Name + " is dead";
                 }
                 else
                 {
                     CharacterIndex = 0;
                     // Finds the character with Order 0; if that one is dead the character after it
                     // in the array, or the first after the last, is hit instead.
-                    foreach (Character thing in characters)
+                    foreach (Character character in characters)
                     {
-                        if (thing.Order == 0)
+                        if (character.Order == 0)
                         {
-                            if (!thing.CheckIfDead())
+                            if (!character.CheckIfDead())
                             {
                                 break;
                             }
@@ -425,8 +425,8 @@ class Room
                     // Upper bound is exclusive, so enemies pick body part 0 to 4 while the party
                     // below picks 0 to 5.
                     BodyPartIndex = rand.Next(0, 5);
-                    characters[CharacterIndex].Body[BodyPartIndex].TakeHitFrom(item.Value.EnemyWeapon, characters[CharacterIndex].Body, out DamageOutcome);
-                    Content += "\n" + item.Value.Name + " hit " + characters[CharacterIndex].Name + " for " + DamageOutcome;
+                    characters[CharacterIndex].Body[BodyPartIndex].TakeHitFrom(enemy.Value.EnemyWeapon, characters[CharacterIndex].Body, out DamageOutcome);
+                    Content += "\n" + enemy.Value.Name + " hit " + characters[CharacterIndex].Name + " for " + DamageOutcome;
                 }
             }
         }
@@ -440,9 +440,9 @@ class Room
             CharactersInOrder = new Character[4];
             // Places each character at the slot given by its Order, so Order values must be 0 to 3
             // with no repeats.
-            foreach (Character item in characters)
+            foreach (Character character in characters)
             {
-                CharactersInOrder[item.Order] = item;
+                CharactersInOrder[character.Order] = character;
             }
             foreach (Character character in CharactersInOrder)
             {
