@@ -369,7 +369,7 @@ class Room
                 Content += OrderMassge;
                 ExpectetSomething = false;
             }
-            else if (!HasSetOrder)
+            else
             {
                 Content += OrderMassge;
             }
@@ -583,8 +583,7 @@ class Room
                         ExtendedName = EnemyPool[int.Parse(Content[TextIndexer].ToString())].Name;
                         for (int i = 0; i < ExtendedName.Length; i++)
                         {
-                            char localSymbol = ExtendedName[i];
-                            CurrentTextBuffer.Enqueue(localSymbol);
+                            CurrentTextBuffer.Enqueue(ExtendedName[i]);
                             SetColor('e');
                         }
                         TextIndexer++;
@@ -597,8 +596,7 @@ class Room
                         ExtendedName = ItemPool[int.Parse(Content[TextIndexer].ToString())].Name;
                         for (int i = 0; i < ExtendedName.Length; i++)
                         {
-                            char localSymbol = ExtendedName[i];
-                            CurrentTextBuffer.Enqueue(localSymbol);
+                            CurrentTextBuffer.Enqueue(ExtendedName[i]);
                             SetColor('i', ItemPool[int.Parse(Content[TextIndexer].ToString())]);
                         }
                         // Naming an item in the story also places it in the room inventory.
