@@ -472,9 +472,6 @@ class Room
     /// </summary>
     private bool GetLivingThing(Enemy[] enemies, int startIndexer, out int indexOfLiving)
     {
-        bool sucsess;
-
-        sucsess = false;
         indexOfLiving = startIndexer;
         if (enemies[startIndexer].CheckIfDead())
         {
@@ -491,13 +488,12 @@ class Room
                 }
                 indexOfLiving = indexOfLiving + 1;
             }
-            while (!sucsess);
+            while (true);
         }
         else
         {
             return true;
         }
-        return false;
     }
     /// <summary>
     /// Commands the next typed letter how to colour
