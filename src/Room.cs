@@ -446,10 +446,10 @@ class Room
             }
             foreach (Character character in CharactersInOrder)
             {
-                // Slots 3 and 1 are read as the two weapon slots; each weapon hits the same
-                // randomly chosen body part.
-                WeaponOrderArray[0] = (Weapon)character.ItemSlots[3].UsedItem;
-                WeaponOrderArray[1] = (Weapon)character.ItemSlots[1].UsedItem;
+                // The right and then the left weapon slot; each weapon hits the same randomly
+                // chosen body part.
+                WeaponOrderArray[0] = (Weapon)character.ItemSlots[(int)ItemSlot.SlotNames.RightArmWeaponSlot].UsedItem;
+                WeaponOrderArray[1] = (Weapon)character.ItemSlots[(int)ItemSlot.SlotNames.LeftArmWeaponSlot].UsedItem;
                 // Only enemies with keys 0 and 1 are attacked. The party's turn ends with victory
                 // as soon as neither is alive.
                 if (!GetLivingThing(new Enemy[] { EnemyPool[0], EnemyPool[1] }, rand.Next(0, 2), out indexOfLiving))
