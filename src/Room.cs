@@ -652,10 +652,10 @@ class Room
         _spriteBatch.Begin();
         foreach (StringBuilder Row in CurrentText)
         {
-            string spilter = Row.ToString();
-            for (int i = 0; i < spilter.Length; i++)
+            string rowText = Row.ToString();
+            for (int i = 0; i < rowText.Length; i++)
             {
-                char symbol = spilter[i];
+                char symbol = rowText[i];
                 // TextColor is indexed by the character's position in all of CurrentText, so every
                 // typed character needs exactly one colour.
                 _spriteBatch.DrawString(Font, symbol.ToString(), Position + DrawOffset + LocalOffset + ScrollOffset, TextColor[colorIndex]);
