@@ -27,42 +27,42 @@ internal class Weapon : Item
     public float CalcDamage(BodyPart bodyPart)
     {
         float allDamage;
-        float holderVariable;
-        float protectionHelp;
+        float damageAfterArmor;
+        float conditionThreshold;
         float[] armor;
 
         allDamage = 0;
-        holderVariable = 0;
+        damageAfterArmor = 0;
         // 10 damage after armour is the threshold for a chance to set a health condition and wear
         // the weapon.
-        protectionHelp = 10;
+        conditionThreshold = 10;
         armor = new float[3];
         var rand = new System.Random();
         if (bodyPart.ArmorSlot != null)
         {
             armor = bodyPart.ArmorSlot.ArmorValues;
         }
-        holderVariable = Damages[0] - (Damages[0] * armor[0]);
-        if (holderVariable >= protectionHelp)
+        damageAfterArmor = Damages[0] - (Damages[0] * armor[0]);
+        if (damageAfterArmor >= conditionThreshold)
         {
             // The upper bound is kept at 1 or more, so armour below 0.1 rolls 1. With armour 1.0 the
             // bound is 10, so the roll always succeeds.
-            if (rand.Next(1, System.Math.Max(1, (int)(armor[0] * 10))) <= protectionHelp)
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[0] * 10))) <= conditionThreshold)
             {
                 bodyPart.HealthConditions[0] = true;
-                Durability -= holderVariable;
+                Durability -= damageAfterArmor;
             }
         }
-        allDamage += holderVariable;
-        holderVariable = Damages[1] - (Damages[1] * armor[1]);
-        allDamage += holderVariable;
-        holderVariable = Damages[2] - (Damages[2] * armor[2]);
-        if (holderVariable >= protectionHelp)
+        allDamage += damageAfterArmor;
+        damageAfterArmor = Damages[1] - (Damages[1] * armor[1]);
+        allDamage += damageAfterArmor;
+        damageAfterArmor = Damages[2] - (Damages[2] * armor[2]);
+        if (damageAfterArmor >= conditionThreshold)
         {
-            if (rand.Next(1, System.Math.Max(1, (int)(armor[2] * protectionHelp))) <= protectionHelp)
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[2] * conditionThreshold))) <= conditionThreshold)
             {
                 // 20 or more slash damage sets condition 2, otherwise condition 1.
-                if (holderVariable >= 20)
+                if (damageAfterArmor >= 20)
                 {
                     bodyPart.HealthConditions[2] = true;
                 }
@@ -70,10 +70,10 @@ internal class Weapon : Item
                 {
                     bodyPart.HealthConditions[1] = true;
                 }
-                Durability -= holderVariable;
+                Durability -= damageAfterArmor;
             }
         }
-        allDamage += holderVariable;
+        allDamage += damageAfterArmor;
         return allDamage;
     }
 }
