@@ -42,33 +42,33 @@ internal class Weapon : Item
         {
             armor = bodyPart.ArmorSlot.ArmorValues;
         }
-        damageAfterArmor = Damages[0] - (Damages[0] * armor[0]);
+        damageAfterArmor = Damages[(int)DamageIndexer.Blunt] - (Damages[(int)DamageIndexer.Blunt] * armor[(int)ArmorIndexer.Blunt]);
         if (damageAfterArmor >= conditionThreshold)
         {
             // The upper bound is kept at 1 or more, so armour below 0.1 rolls 1. With armour 1.0 the
             // bound is 10, so the roll always succeeds.
-            if (rand.Next(1, System.Math.Max(1, (int)(armor[0] * 10))) <= conditionThreshold)
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[(int)ArmorIndexer.Blunt] * 10))) <= conditionThreshold)
             {
-                bodyPart.HealthConditions[0] = true;
+                bodyPart.HealthConditions[(int)HealthCondition.Broken] = true;
                 Durability -= damageAfterArmor;
             }
         }
         allDamage += damageAfterArmor;
-        damageAfterArmor = Damages[1] - (Damages[1] * armor[1]);
+        damageAfterArmor = Damages[(int)DamageIndexer.Pierc] - (Damages[(int)DamageIndexer.Pierc] * armor[(int)ArmorIndexer.Pierc]);
         allDamage += damageAfterArmor;
-        damageAfterArmor = Damages[2] - (Damages[2] * armor[2]);
+        damageAfterArmor = Damages[(int)DamageIndexer.Slash] - (Damages[(int)DamageIndexer.Slash] * armor[(int)ArmorIndexer.Slash]);
         if (damageAfterArmor >= conditionThreshold)
         {
-            if (rand.Next(1, System.Math.Max(1, (int)(armor[2] * conditionThreshold))) <= conditionThreshold)
+            if (rand.Next(1, System.Math.Max(1, (int)(armor[(int)ArmorIndexer.Slash] * conditionThreshold))) <= conditionThreshold)
             {
-                // 20 or more slash damage sets condition 2, otherwise condition 1.
+                // 20 or more slash damage sets a heavy bleed, otherwise a light one.
                 if (damageAfterArmor >= 20)
                 {
-                    bodyPart.HealthConditions[2] = true;
+                    bodyPart.HealthConditions[(int)HealthCondition.HeavyBleed] = true;
                 }
                 else
                 {
-                    bodyPart.HealthConditions[1] = true;
+                    bodyPart.HealthConditions[(int)HealthCondition.LightBleed] = true;
                 }
                 Durability -= damageAfterArmor;
             }
