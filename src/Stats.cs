@@ -34,21 +34,21 @@ struct Stats
         {
             switch (part.BodyPartIdentifier)
             {
-                case 0:
+                case (int)BodyPart.BodyPartsIndexer.LeftArm:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[0].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.LeftArmArmorSlot].IsUsed)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[0].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.LeftArmArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
                             // No armour gives three zero protection values (blunt, pierce, slash).
                             ArmorStats[ArmorAndHealthCount] = new float[3];
                         }
-                        if (items[1].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.LeftArmWeaponSlot].IsUsed)
                         {
-                            DamageStats[DamageCount] = ((Weapon)items[1].UsedItem).Damages;
+                            DamageStats[DamageCount] = ((Weapon)items[(int)ItemSlot.SlotNames.LeftArmWeaponSlot].UsedItem).Damages;
                         }
                         else
                         {
@@ -61,20 +61,20 @@ struct Stats
                         ArmorAndHealthCount++;
                         break;
                     }
-                case 1:
+                case (int)BodyPart.BodyPartsIndexer.RightArm:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[2].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.RightArmArmorSlot].IsUsed)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[2].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.RightArmArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
                             ArmorStats[ArmorAndHealthCount] = new float[3];
                         }
-                        if (items[3].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.RightArmWeaponSlot].IsUsed)
                         {
-                            DamageStats[DamageCount] = ((Weapon)items[3].UsedItem).Damages;
+                            DamageStats[DamageCount] = ((Weapon)items[(int)ItemSlot.SlotNames.RightArmWeaponSlot].UsedItem).Damages;
                         }
                         else
                         {
@@ -85,12 +85,12 @@ struct Stats
                         ArmorAndHealthCount++;
                         break;
                     }
-                case 2:
+                case (int)BodyPart.BodyPartsIndexer.Head:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[5].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.HeadArmorSlot].IsUsed)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[5].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.HeadArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
@@ -100,12 +100,12 @@ struct Stats
                         HealthCount++;
                         break;
                     }
-                case 3:
+                case (int)BodyPart.BodyPartsIndexer.UpperBody:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[4].IsUsed)
+                        if (items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].IsUsed)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[4].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
@@ -115,12 +115,12 @@ struct Stats
                         HealthCount++;
                         break;
                     }
-                case 4:
+                case (int)BodyPart.BodyPartsIndexer.LeftLeg:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[4].IsUsed && ((Armor)items[4].UsedItem).ArmoredArea[0] == 4)
+                        if (items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].IsUsed && ((Armor)items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].UsedItem).ArmoredArea[0] == 4)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[4].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
@@ -130,12 +130,12 @@ struct Stats
                         ArmorAndHealthCount++;
                         break;
                     }
-                case 5:
+                case (int)BodyPart.BodyPartsIndexer.RightLeg:
                     {
                         HealthStats[HealthCount] = part.Health;
-                        if (items[4].IsUsed && ((Armor)items[4].UsedItem).ArmoredArea[0] == 4)
+                        if (items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].IsUsed && ((Armor)items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].UsedItem).ArmoredArea[0] == 4)
                         {
-                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[4].UsedItem).ArmorValues;
+                            ArmorStats[ArmorAndHealthCount] = ((Armor)items[(int)ItemSlot.SlotNames.UpperBodyArmorSlot].UsedItem).ArmorValues;
                         }
                         else
                         {
