@@ -84,7 +84,7 @@ class InputManager : BaseGameComponent
         // in bounds of the pressed mappings
         if (write)
         {
-            if ((int)key >= (int)Keys.A && (int)key <= (int)Keys.Z)
+            if (key >= Keys.A && key <= Keys.Z)
             {
                 // Letter keys are appended by their enum name, which is a single capital letter.
                 CommandBuffer.Append(key);
@@ -111,7 +111,7 @@ class InputManager : BaseGameComponent
                         break;
                 }
                 
-                if ((int)key >= (int)Keys.D0 && (int)key <= (int)Keys.D9)
+                if (key >= Keys.D0 && key <= Keys.D9)
                 {
                     // substring num in front
                     CommandBuffer.Append(key.ToString().Substring(1,1));
