@@ -86,7 +86,7 @@ class Character
         {
             Body[(int)part] = new BodyPart(partTextures[(int)part],  bodyPartHealth[(int)part], 0.2f, 0);
             // Every part gets the same position, worked out from the slot textures and scales.
-            Body[(int)part].Position = new Vector2(Position.X + ItemSlots[1].Texture.Width * ItemSlots[2].Scale + 10, Position.Y);
+            Body[(int)part].Position = new Vector2(Position.X + ItemSlots[(int)ItemSlot.SlotNames.LeftArmWeaponSlot].Texture.Width * ItemSlots[(int)ItemSlot.SlotNames.RightArmArmorSlot].Scale + 10, Position.Y);
             // body is owned by the chracter the head all the bodyparts are giving ownership as well
             Body[(int)part].OwnerId = ID;
             Body[(int)part].BodyPartIdentifier = (int)part;
